@@ -12,7 +12,7 @@ public class DoorFinal : MonoBehaviour {
 	public int stage;
 	public int score;
 	private bool passed;
-	private LevelCompleteMenu scriptLevelComplete;
+	private MenuLevelComplete scriptLevelComplete;
 	private int stars;
 	public GameObject buttonsTimer;
 	private float time;
@@ -126,7 +126,7 @@ public class DoorFinal : MonoBehaviour {
 		yield return new WaitForSeconds (2);
 		fadeTexture.enabled = true;
 		levelCompleteMenu.SetActiveRecursively (true);
-		scriptLevelComplete = levelCompleteMenu.GetComponent<LevelCompleteMenu>();
+		scriptLevelComplete = levelCompleteMenu.GetComponent<MenuLevelComplete>();
 		scriptLevelComplete.stars = stars; //quantidade de estrelas conquistadas na fase atual!
 		if (ActiveNewRecord) {
 			scriptLevelComplete.newRecord.renderer.enabled = true;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Level-complete screen with return, retry and next buttons, plus up to three stars that appear
@@ -119,6 +120,18 @@ public class MenuLevelComplete : MonoBehaviour {
 		if (stars > 2 && cont == 2 && tempo.counter > time+0.9f) {
 			Instantiate(star,star3.position,Quaternion.identity);
 			cont++;
+		}
+	}
+	
+	/// <summary>
+	/// Shows or hides newRecord's renderer by show, then flips it every half second until the
+	/// screen goes.
+	/// </summary>
+	public IEnumerator AnimateNewRecord (bool show) {
+		while (true) {
+			newRecord.renderer.enabled = show;
+			yield return new WaitForSeconds(0.5f);
+			show = !show;
 		}
 	}
 }
