@@ -13,7 +13,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A world-aligned box: the transform's position plus center, sized by size times the scale.
+	/// A world-aligned box: the transform's position plus center, around the box of size times the
+	/// scale turned by the rotation.
 	/// </summary>
 	public class Collider : Component
 	{
@@ -25,9 +26,10 @@ namespace UnityEngine
 
 		internal void Box(out Vector3 min, out Vector3 max)
 		{
-			Vector3 s = Vector3.Scale(transform.lossyScale, Size());
-			Vector3 half = new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z)) / 2;
-			Vector3 c = transform.position + Vector3.Scale(center, s);
+			Vector3 s = Vector3.Scale(transform.lossyScale, Size()) / 2;
+			Vector3 r = transform.rotation * new Vector3(s.x, 0, 0), u = transform.rotation * new Vector3(0, s.y, 0), f = transform.rotation * new Vector3(0, 0, s.z);
+			Vector3 half = new Vector3(System.Math.Abs(r.x) + System.Math.Abs(u.x) + System.Math.Abs(f.x), System.Math.Abs(r.y) + System.Math.Abs(u.y) + System.Math.Abs(f.y), System.Math.Abs(r.z) + System.Math.Abs(u.z) + System.Math.Abs(f.z));
+			Vector3 c = transform.position + transform.rotation * Vector3.Scale(center, transform.lossyScale);
 			min = c - half;
 			max = c + half;
 		}
