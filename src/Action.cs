@@ -23,17 +23,9 @@ public class Action : MonoBehaviour {
 			core = GameObject.Find("GameCore").GetComponent<GameCore>();
 		}
 
-		// selectedChar 1 controls player_pumpkin; any other value controls player_default.
-		if (core.selectedChar == 1) {
-			if (GameObject.Find("player_pumpkin") != null) {
-				scriptChar = GameObject.Find("player_pumpkin").GetComponent<CharacterControl>();
-			}
-		}
-		else {
-			if (GameObject.Find("player_default") != null) {
-				scriptChar = GameObject.Find("player_default").GetComponent<CharacterControl>();
-			}
-		}
+		// player_handle names the selected player.
+		string player = GameObject.Find("player_handle").GetComponent<playerHandle>().player_active;
+		scriptChar = GameObject.Find(player).GetComponent<CharacterControl>();
 	}
 
 	/// <summary>
