@@ -155,7 +155,7 @@ public static partial class Levels
 		mainMenu.scriptMenuPuzzle = puzzle;
 
 		Button("ImgAchievements", hud, 11, 6, 2);
-		MenuSlide slide = Obj("AchievementsList", hud, 6, 6, 3).AddComponent<MenuSlide>();
+		MenuSlide slide = Obj("AchievementsList", hud, 6, 6, 0).AddComponent<MenuSlide>();
 		slide.scriptMainMenu = mainMenu;
 		slide.menuLimit = -10;
 

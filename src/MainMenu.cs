@@ -11,7 +11,8 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	public bool podeClicar = true;
 	/// <summary>
-	/// The object under the newest touch; null over nothing or with no touch.
+	/// The object under the newest touch; null over nothing. With no touch it keeps the object
+	/// last touched.
 	/// </summary>
 	public GameObject touchedObject;
 	public Camera cameraHud;
@@ -39,8 +40,8 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	void Update () {
-		touchedObject = null;
 		if (Input.touchCount > 0) {
+			touchedObject = null;
 			Touch t = Input.GetTouch(Input.touchCount - 1);
 			Ray ray = cameraHud.ScreenPointToRay(t.position);
 			// Rays are cast from the HUD camera and reach 100 units.

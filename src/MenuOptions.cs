@@ -38,6 +38,17 @@ public class MenuOptions : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// A tap beginning on a language button while the panel takes taps switches the language.
+		if (Input.touchCount > 0 && podeClicar) {
+			Touch t = Input.GetTouch(Input.touchCount - 1);
+			for (int i=0; i<guis.Length; i++) {
+				if (guis[i].HitTest(t.position) && t.phase == TouchPhase.Began) {
+					core.isPortuguese = !core.isPortuguese;
+					changeLanguage = true;
+				}
+			}
+		}
+		
 		// Set changeLanguage to reapply the textures once. It is cleared after a single pass.
 		if (changeLanguage) {
 			if (core.isPortuguese) {

@@ -36,6 +36,7 @@ public class Music : MonoBehaviour {
 			music = false;
 			guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.2f);
 			core.music = false;
+			core.audio.Stop();
 			core.SaveAudio();
 		}
 		
