@@ -333,6 +333,8 @@ public class HUDIngame : MonoBehaviour {
 								break;
 							case "GoToMenu":
 								core.restarted = 0;
+								core.paused = false;
+								Time.timeScale = 1;
 								AdMobUnityPlugin.HideAds();
 								core.LoadSemTocar();
 								Application.LoadLevel("main_menu");

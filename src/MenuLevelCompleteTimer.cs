@@ -23,6 +23,25 @@ public class MenuLevelCompleteTimer : MonoBehaviour {
 	}
 	
 	
+	/// <summary>
+	/// Shows the run's time as mm:ss, as Timer does: a score of 125 gives "02:05".
+	/// </summary>
 	void Update () {
+		minutes = counter2 % 3600 / 60;
+		seconds = counter2 % 3600 % 60;
+		
+		if(Mathf.Floor(minutes) > 9){
+			text.text = Mathf.Floor(minutes) + string.Empty;
+		}
+		else{
+			text.text = "0" + Mathf.Floor(minutes);
+		}
+		
+		if(Mathf.Floor(seconds) > 9){
+			text.text += ":" + Mathf.Floor(seconds);
+		}
+		else{
+			text.text += ":0" + Mathf.Floor(seconds);
+		}
 	}
 }
