@@ -39,8 +39,11 @@ namespace UnityEngine
 			Vector3 a0, a1, b0, b1;
 			Box(out a0, out a1);
 			other.Box(out b0, out b1);
-			a0 += offset;
-			a1 += offset;
+			return Overlap(a0 + offset, a1 + offset, b0, b1);
+		}
+
+		internal static bool Overlap(Vector3 a0, Vector3 a1, Vector3 b0, Vector3 b1)
+		{
 			const float skin = 1e-4f;
 			return a0.x < b1.x - skin && b0.x < a1.x - skin && a0.y < b1.y - skin && b0.y < a1.y - skin && a0.z < b1.z - skin && b0.z < a1.z - skin;
 		}
@@ -78,6 +81,9 @@ namespace UnityEngine
 			return collisionFlags;
 		}
 
+		/// <summary>
+		/// Sweeps the box along one axis, so a fast move stops at a thin floor too.
+		/// </summary>
 		float Axis(int axis, float d, CollisionFlags up, CollisionFlags down)
 		{
 			if (d == 0) return 0;
@@ -86,9 +92,10 @@ namespace UnityEngine
 			Vector3 min, max;
 			Box(out min, out max);
 			foreach (Collider c in Engine.Colliders()) {
-				if (c == this || c.isTrigger || Overlaps(c, Vector3.zero) || !Overlaps(c, step)) continue;
+				if (c == this || c.isTrigger || Overlaps(c, Vector3.zero)) continue;
 				Vector3 cmin, cmax;
 				c.Box(out cmin, out cmax);
+				if (!Overlap(d < 0 ? min + step : min, d > 0 ? max + step : max, cmin, cmax)) continue;
 				if (d > 0) d = System.Math.Min(d, Get(cmin, axis) - Get(max, axis));
 				else d = System.Math.Max(d, Get(cmax, axis) - Get(min, axis));
 				collisionFlags |= flag;
