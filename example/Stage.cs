@@ -200,7 +200,8 @@ public static partial class Levels
 		red.AddComponent<AudioSource>().clip = Clip("door");
 		DoorRed doorRed = red.AddComponent<DoorRed>();
 		doorRed.portaMat = Obj("PortaMat", red.transform, 0, 0, 0);
-		doorRed.portaMat.AddComponent<MeshRenderer>().materials = new Material[] { new Material(), new Material() };
+		// Its second material is the glow, dark until a shot lights it.
+		doorRed.portaMat.AddComponent<MeshRenderer>().materials = new Material[] { new Material(), new Material { color = new Color(0, 0, 0, 0) } };
 		Box("Wall", "wall", 40, 31, 1, 2, false);
 
 		GameObject white = Obj("DoorWhite", null, 60, 32, -3);

@@ -184,6 +184,8 @@ public class StageTests
 		Assert.True(red.animation.IsPlaying("Open"));
 		Assert.Single(red.audio.played);
 		Assert.Null(Shot());
+		Engine.RunSeconds(0.6f);
+		Assert.InRange(red.GetComponent<DoorRed>().portaMat.renderer.materials[1].color.a, 0.5f, 0.52f);
 
 		Act();
 		Engine.RunSeconds(2);
