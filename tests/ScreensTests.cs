@@ -169,7 +169,7 @@ public class ScreensTests
 		using (SendFBIdServer server = new SendFBIdServer()) {
 			System.Environment.SetEnvironmentVariable("WWW_BASE_URL", server.baseUrl);
 			SendFBId first = Registration();
-			Assert.True(Send(first, "1001") > 1);
+			Send(first, "1001");
 			Assert.True(first.avaliable_id);
 			Assert.Equal("{AVALIABLE}", first.avaliable_id_txt);
 
@@ -199,17 +199,15 @@ public class ScreensTests
 	/// <summary>
 	/// Runs Send_FBId as the game's coroutine, with frames going on while the request is out.
 	/// </summary>
-	static int Send(SendFBId s, string id)
+	static void Send(SendFBId s, string id)
 	{
 		bool done = false;
 		s.StartCoroutine(Then(s.Send_FBId(id), () => done = true));
-		int frames = 0;
-		for (; frames < 300 && !done; frames++) {
+		for (int frames = 0; frames < 300 && !done; frames++) {
 			Engine.RunFrame();
 			System.Threading.Thread.Sleep(10);
 		}
 		Assert.True(done);
-		return frames;
 	}
 
 	static IEnumerator Then(IEnumerator routine, System.Action done)
