@@ -136,7 +136,7 @@ namespace UnityEngine
 				if (found && near >= best) continue;
 				found = true;
 				best = near;
-				hitInfo = new RaycastHit { collider = c, distance = near, point = ray.GetPoint(near) };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return found;
 		}
