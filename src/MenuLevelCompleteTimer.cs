@@ -29,19 +29,6 @@ public class MenuLevelCompleteTimer : MonoBehaviour {
 	void Update () {
 		minutes = counter2 % 3600 / 60;
 		seconds = counter2 % 3600 % 60;
-		
-		if(Mathf.Floor(minutes) > 9){
-			text.text = Mathf.Floor(minutes) + string.Empty;
-		}
-		else{
-			text.text = "0" + Mathf.Floor(minutes);
-		}
-		
-		if(Mathf.Floor(seconds) > 9){
-			text.text += ":" + Mathf.Floor(seconds);
-		}
-		else{
-			text.text += ":0" + Mathf.Floor(seconds);
-		}
+		text.text = Mathf.Floor(minutes).ToString("00") + ":" + Mathf.Floor(seconds).ToString("00");
 	}
 }
