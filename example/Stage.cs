@@ -9,7 +9,7 @@ public static partial class Levels
 {
 	public static void Stage()
 	{
-		GameCore core = Core();
+		Core();
 
 		// ---- HUD ----
 		Transform hud = Obj("HUD", null, 0, 0, 0).transform;
@@ -146,11 +146,9 @@ public static partial class Levels
 		shot.AddComponent<Shoot>();
 		shot.AddComponent<RotateShoot>();
 
-		// The tilt control is in the level in tilt mode. The older screen arrows, which clear the
-		// player's flags whenever no finger is on them, are built hidden.
-		GameObject tilt = new GameObject("TiltControl");
-		tilt.AddComponent<Tilt>();
-		tilt.active = !core.isArrow;
+		// The tilt control steers in tilt mode. The older screen arrows, which clear the player's
+		// flags whenever no finger is on them, are built hidden.
+		new GameObject("TiltControl").AddComponent<Tilt>();
 		GameObject guiControls = new GameObject("GUIControls");
 		Gui("GUIDirLeft", guiControls.transform, 0.05f, 0.45f, 0.08f, 0.12f).gameObject.AddComponent<DirLeft>();
 		Gui("GUIDirRight", guiControls.transform, 0.15f, 0.45f, 0.08f, 0.12f).gameObject.AddComponent<DirRight>();

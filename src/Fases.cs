@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Stage select. One tap on an unlocked stage selects it and shows its best time and stars; a
-/// second tap on the same stage within 0.3 s loads it.
+/// second tap on the same stage within 0.3 s loads it. The arrows show the next or previous ten.
 /// </summary>
 public class Fases : MonoBehaviour{
 
@@ -112,6 +112,19 @@ void Update () {
 				stageClicked = stageSelected;
 			}
 		}
+		
+		// The arrows page through the three groups of ten stages: only lista's group stays active.
+		if(toque.phase == TouchPhase.Began && podeClicar) {
+			int pagina = lista;
+			if(arrowDown.guiTexture.HitTest(toque.position) && lista < 3) pagina = lista+1;
+			if(arrowUp.guiTexture.HitTest(toque.position) && lista > 1) pagina = lista-1;
+			if(pagina != lista) {
+				lista = pagina;
+				for(int k=1; k<vetGui.Length; k++) {
+					vetGui[k].gameObject.active = (k-1)/10+1 == lista;
+				}
+			}
+		}
 	}
 
 	if(doubleClick) {
@@ -124,6 +137,16 @@ void Update () {
 				core.LoadSemTocar();
 				core.fromOptions = false;
 				Application.LoadLevel("help_new");
+				break;
+			// Stage 11 needs core.licensed, as on StartFase's button.
+			case "fase_11":
+				if(core.licensed){
+					core.LoadSemTocar();
+					Application.LoadLevel("quadrinhos10");
+				}
+				else{
+					Application.LoadLevel("license_test");
+				}
 				break;
 			default:
 				// Next scene will show load image

@@ -27,9 +27,9 @@ public class Tilt : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (core != null && !core.paused)
+		if (core != null && !core.paused && !core.isArrow)
 		{
-			// Tilting past 0.18 either way on the accelerometer's y axis steers. Inside that band
+			// Only in tilt mode. Tilting past 0.18 either way on the accelerometer's y axis steers. Inside that band
 			// the character stops but keeps its last facing and rotation.
 			if(Input.acceleration.y < -0.18f)
 			{

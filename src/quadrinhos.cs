@@ -97,9 +97,12 @@ public class quadrinhos : MonoBehaviour {
 				guiCinematic.enabled=false;
 				doubleTapText.renderer.enabled=false;
 			}else if(i == 5){
-				audio.clip=soundCredit;
-				audio.loop = false;
-				audio.Play();
+				// The theme starts once, when slide 5 begins.
+				if(audio.clip != soundCredit){
+					audio.clip=soundCredit;
+					audio.loop = false;
+					audio.Play();
+				}
 			}else{
 				guiCinematic.enabled=true;
 				transitionTime=14;
@@ -143,7 +146,11 @@ public class quadrinhos : MonoBehaviour {
 						}else{
 							Application.LoadLevel("license_test");
 						}
-					}							
+					}else{
+						// The instructions lead back to the menu when opened there, else to stage 1.
+						core.LoadSemTocar();
+						Application.LoadLevel(core.fromOptions ? "main_menu" : "fase_1");
+					}
 				}else{                    
 					doubletest=Time.time;
 				}
@@ -187,6 +194,8 @@ public class quadrinhos : MonoBehaviour {
 						}else{
 							Application.LoadLevel("license_test");
 						}
+					}else{
+						Application.LoadLevel(core.fromOptions ? "main_menu" : "fase_1");
 					}
 				}else if(counter > transitionTime && i > 0 && i <=imagesPT.Length-1){
 					counter = 0;

@@ -107,16 +107,27 @@ public class MenuTests
 		Levels.Tap(fases.vetGui[1]);
 		Assert.Equal("help_new", Application.loadedLevelName);
 
-		Menu().UnlockStage(11);
-		Tap("StartGame");
-		// Nothing in the game turns the panel to its second ten (lista): the test does.
-		fases = Levels.Find<StartStory>("Story").scriptFases;
-		fases.lista = 2;
-		Tap("Story");
-		Engine.RunFrames(70);
-		Levels.Tap(fases.vetGui[11]);
-		Tap("StartFase");
-		Assert.Equal("license_test", Application.loadedLevelName);
+		// The arrows page to stages 11 to 20 and back, within the three groups; stage 11 is then
+		// refused by the start button and by a double tap alike.
+		foreach (bool start in new[] { true, false }) {
+			Menu().UnlockStage(11);
+			Tap("StartGame");
+			Tap("Story");
+			Engine.RunFrames(70);
+			fases = Levels.Find<Fases>("MenuFases");
+			string[] arrows = { "FasesUp", "FasesDown", "FasesDown", "FasesDown", "FasesUp", "FasesUp", "FasesDown" };
+			int[] pages = { 1, 2, 3, 3, 2, 1, 2 };
+			for (int i = 0; i < arrows.Length; i++) {
+				Tap(arrows[i]);
+				Assert.Equal(pages[i], fases.lista);
+				for (int k = 1; k <= 30; k++) Assert.Equal((k - 1) / 10 + 1 == pages[i], fases.vetGui[k].gameObject.active);
+			}
+			Levels.Tap(fases.vetGui[11]);
+			Assert.Equal(11, fases.stageSelected);
+			if (start) Tap("StartFase");
+			else Levels.Tap(fases.vetGui[11]);
+			Assert.Equal("license_test", Application.loadedLevelName);
+		}
 		Assert.False(Levels.Core().licensed);
 	}
 

@@ -80,6 +80,7 @@ public class ScreensTests
 		Assert.True(c.audio.isPlaying);
 		Assert.False(c.audio.loop);
 		Engine.RunSeconds(5);
+		Assert.Single(c.audio.played.FindAll(clip => clip == c.soundCredit));
 		Assert.True(c.guiCinematic.enabled);
 		Assert.Equal(14, c.transitionTime);
 		Engine.RunSeconds(30);
@@ -97,6 +98,15 @@ public class ScreensTests
 		Assert.Equal(10, h.transitionTime);
 		Engine.RunSeconds(9);
 		Assert.Same(h.imagesEG[2], h.guiTexture.texture);
+		// Help before stage 1 ends there; opened from the menu, a double tap leads back to it.
+		Engine.RunSeconds(12);
+		Assert.Equal("fase_1", Application.loadedLevelName);
+		h = Slides(3, false, 0.05f);
+		Levels.Core().fromOptions = true;
+		Engine.RunSeconds(1);
+		Levels.Tap(h.guiTransp);
+		Levels.Tap(h.guiTransp);
+		Assert.Equal("main_menu", Application.loadedLevelName);
 		Assert.Empty(Debug.errors);
 	}
 

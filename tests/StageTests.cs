@@ -26,6 +26,15 @@ public class StageTests
 		Engine.RunFrame();
 	}
 
+	/// <summary>
+	/// Picks the arrows or tilt in the pause menu and goes back to the game.
+	/// </summary>
+	static void Mode(string mode)
+	{
+		foreach (string name in new[] { "PauseButton", mode, "BackToGame" }) Levels.Tap(GameObject.Find(name));
+		Assert.Equal(mode == "Arrow", GameObject.Find("DirLeft") != null);
+	}
+
 	static void Act() { Levels.Tap(GameObject.Find("ActionButton")); }
 
 	static GameObject Shot()
@@ -57,11 +66,22 @@ public class StageTests
 	[Fact]
 	public void WalkingByHudArrowsScreenArrowsKeysAndTilt()
 	{
-		GameCore core = Play.Stage(2);
+		Play.Stage(2);
 		int finger = 0;
 		foreach (string arrow in new string[] { "DirLeft", "DirRight" }) {
 			Walks(() => finger = Input.AddTouch(Levels.ScreenOf(GameObject.Find(arrow))), () => Input.EndTouch(finger), arrow == "DirLeft" ? -1 : 1);
 		}
+
+		// Tilt chosen in the pause menu steers back in the same stage; arrows chosen again, it doesn't.
+		Mode("Tilt");
+		Walks(() => Input.acceleration = new Vector3(0, 0.5f, 0), () => Input.acceleration = Vector3.zero, -1);
+		Walks(() => Input.acceleration = new Vector3(0, -0.5f, 0), () => Input.acceleration = new Vector3(0, 0.1f, 0), 1);
+		Mode("Arrow");
+		float x = X();
+		Input.acceleration = new Vector3(0, 0.5f, 0);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(x, X(), 3);
+		Input.acceleration = Vector3.zero;
 
 		// The older screen arrows and the keyboard, in a level that holds them.
 		foreach (GameObject go in Engine.Objects()) {
@@ -75,13 +95,6 @@ public class StageTests
 		foreach (KeyCode key in new KeyCode[] { KeyCode.LeftArrow, KeyCode.RightArrow }) {
 			Walks(() => Input.SetKey(key, true), () => Input.SetKey(key, false), key == KeyCode.LeftArrow ? -1 : 1);
 		}
-
-		// Tilt mode: the level starts with the tilt control instead of the HUD arrows.
-		core.isArrow = false;
-		Play.Load("fase_2");
-		Assert.Null(GameObject.Find("DirLeft"));
-		Walks(() => Input.acceleration = new Vector3(0, 0.5f, 0), () => Input.acceleration = Vector3.zero, -1);
-		Walks(() => Input.acceleration = new Vector3(0, -0.5f, 0), () => Input.acceleration = new Vector3(0, 0.1f, 0), 1);
 		Assert.Empty(Debug.errors);
 	}
 
