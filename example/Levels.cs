@@ -35,6 +35,7 @@ public static partial class Levels
 	{
 		if (level == "main_menu") MainMenu();
 		else if (level.StartsWith("fase_")) Stage();
+		else if (level == "help_new" || level.StartsWith("quadrinhos") || level.StartsWith("comics_")) Slides(level);
 	}
 
 	/// <summary>
@@ -123,11 +124,17 @@ public static partial class Levels
 
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
+	/// <summary>
+	/// Half the HUD camera's height, in units: the game's button layouts lie on a 4:3 to 16:9
+	/// screen, and a plane scaled by the screen ratio times 2 (the unlock offer's) fills it.
+	/// </summary>
+	public const float HudSize = 10;
+
 	public static Camera HudCamera(Transform parent)
 	{
 		Camera cam = Obj("CameraHUD", parent, 0, 0, 0).AddComponent<Camera>();
 		cam.orthographic = true;
-		cam.orthographicSize = 7.5f;
+		cam.orthographicSize = HudSize;
 		return cam;
 	}
 
@@ -140,7 +147,7 @@ public static partial class Levels
 	{
 		Vector3 p = hud.transform.position;
 		float aspect = (float)Screen.width / Screen.height;
-		return new Vector2((p.x / (7.5f * aspect) + 1) / 2 * Screen.width, (p.y / 7.5f + 1) / 2 * Screen.height);
+		return new Vector2((p.x / (HudSize * aspect) + 1) / 2 * Screen.width, (p.y / HudSize + 1) / 2 * Screen.height);
 	}
 
 	public static Vector2 ScreenOf(GUITexture gui)

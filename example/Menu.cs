@@ -39,8 +39,8 @@ public static partial class Levels
 		rate.scriptMainMenu = mainMenu;
 		rate.facebook = Gui("Facebook", group.transform, 0.12f, 0.1f, 0.06f, 0.08f);
 		rate.gardebex = Gui("Studio", group.transform, 0.19f, 0.1f, 0.06f, 0.08f);
-		OpenHQ comics = Gui("Comics", group.transform, 0.5f, 0.1f, 0.06f, 0.08f).gameObject.AddComponent<OpenHQ>();
-		comics.help = Gui("Help", group.transform, 0.57f, 0.1f, 0.06f, 0.08f);
+		OpenHQ comics = Gui("Comics", group.transform, 0.26f, 0.1f, 0.06f, 0.08f).gameObject.AddComponent<OpenHQ>();
+		comics.help = Gui("Help", group.transform, 0.33f, 0.1f, 0.06f, 0.08f);
 
 		// ---- the stage panel: three groups of ten stages, the chosen stage's time and stars ----
 		GameObject panel = Obj("MenuFases", null, 0.5f, 0.5f, 0);
@@ -139,8 +139,8 @@ public static partial class Levels
 			stages.texts[i + 1] = Obj("StageText" + (i + 1), stages.stagesAndTexts, i % 6, 0, (i / 6) * 10).AddComponent<MeshRenderer>();
 			stages.texts[i + 1].enabled = false;
 		}
-		stages.arrowUp = Button("ArrowUp", hud, 12.5f, -2, 2);
-		stages.arrowDown = Button("ArrowDown", hud, 12.5f, -4, 2);
+		stages.arrowUp = Button("ArrowUp", hud, 12, -2, 2);
+		stages.arrowDown = Button("ArrowDown", hud, 12, -4, 2);
 		stages.text = Label("StagesText", hud, 0.8f, 0.3f);
 		mainMenu.scriptStages = stages;
 
@@ -150,7 +150,7 @@ public static partial class Levels
 			for (int i = 0; i < 9; i++) pieces[p][i] = Obj("Puzzle" + p + "Piece" + (i + 1), puzzle.transform, i % 3, i / 3, 0);
 		}
 		HudPuzzle hudPuzzle = puzzle.gameObject.AddComponent<HudPuzzle>();
-		for (int i = 0; i < 5; i++) hudPuzzle.tabs[i] = Button("Puzzle" + (i + 1), hud, 2 + i * 1.5f, -6.8f, 2);
+		for (int i = 0; i < 5; i++) hudPuzzle.tabs[i] = Button("Puzzle" + (i + 1), hud, 2 + i * 2.5f, -6.8f, 2);
 		puzzle.scriptHudPuzzle = hudPuzzle;
 		mainMenu.scriptMenuPuzzle = puzzle;
 
@@ -161,7 +161,10 @@ public static partial class Levels
 
 		// The unlock offer lies in front of the rest, hidden until opened.
 		UnlockAll unlock = Obj("UnlockAll", hud, 0, 0, 1).AddComponent<UnlockAll>();
-		unlock.background = Obj("UnlockBackground", unlock.transform, 0, 0, 0.5f).transform;
+		// Its background, a plane of 10 by 10 before its scale, takes the taps that miss its buttons.
+		GameObject background = Button("UnlockBackground", unlock.transform, 0, 0, 0.5f);
+		background.GetComponent<BoxCollider>().size = new Vector3(10, 0.1f, 10);
+		unlock.background = background.transform;
 		Button("Unlock", unlock.transform, -3, -3, 0);
 		Button("NoThanks", unlock.transform, 3, -3, 0);
 		unlock.backgroundEn = unlock.backgroundPt = unlock.unlockEn = unlock.unlockPt = unlock.noThanksEn = unlock.noThanksPt = Art();

@@ -18,9 +18,9 @@ public static partial class Levels
 		GameObject dirLeft = Button("DirLeft", buttons.transform, -11, -6.3f, 2);
 		GameObject dirRight = Button("DirRight", buttons.transform, -2.4f, -6.3f, 2);
 		GameObject actionButton = Button("ActionButton", buttons.transform, 11.6f, -5.84f, 2);
-		GameObject pauseButton = Button("PauseButton", buttons.transform, 12.3f, 6.3f, 2);
-		Button("RestartButton", buttons.transform, 10, 6.3f, 2);
-		Timer timer = Text("TIMER", buttons.transform, 0, 6.5f).gameObject.AddComponent<Timer>();
+		GameObject pauseButton = Button("PauseButton", buttons.transform, 12, 8.5f, 2);
+		Button("RestartButton", buttons.transform, 9.5f, 8.5f, 2);
+		Timer timer = Text("TIMER", buttons.transform, 0, 8.5f).gameObject.AddComponent<Timer>();
 		timer.text = timer.GetComponent<TextMesh>();
 
 		GameObject actionObj = new GameObject("Action");
@@ -58,7 +58,7 @@ public static partial class Levels
 		hudIngame.labelBack = Text("LabelBack", pause.transform, 0, 2);
 		hudIngame.labelCustomize = Text("LabelCustomize", pause.transform, 0, -6);
 
-		GameObject skip = Button("SkipLevel", hud, 0, -6.5f, 2);
+		GameObject skip = Button("SkipLevel", hud, 4, -6.5f, 2);
 		hudIngame.skipButton = skip;
 		hudIngame.labelSkip = Text("LabelSkip", skip.transform, 0, 0);
 
@@ -163,9 +163,9 @@ public static partial class Levels
 		MonitorStage monitor = Obj("Monitor", null, -5, 4, -2).AddComponent<MonitorStage>();
 		monitor.stageNumber = Text("StageNumber", monitor.transform, 0, 0);
 		monitor.stageText = Text("StageText", monitor.transform, 0, 1);
-		Gui("Bar", null, 0.9f, 0.95f, 0.1f, 0.05f).gameObject.AddComponent<RepositionHUD>();
+		Gui("Bar", null, 0.75f, 0.8f, 0.1f, 0.05f).gameObject.AddComponent<RepositionHUD>();
 		RepositionHuds huds = new GameObject("Huds").AddComponent<RepositionHuds>();
-		huds.huds = new Transform[] { Gui("Bar2", null, 0.9f, 0.9f, 0.1f, 0.05f).transform };
+		huds.huds = new Transform[] { Gui("Bar2", null, 0.75f, 0.75f, 0.1f, 0.05f).transform };
 		FontSize fontSize = Label("Hint", null, 0.5f, 0.1f).gameObject.AddComponent<FontSize>();
 		fontSize.fonts = new Font[9];
 		for (int i = 0; i < 9; i++) fontSize.fonts[i] = new Font { name = "font" + i };
@@ -207,8 +207,9 @@ public static partial class Levels
 		white.animation.AddClip("Close");
 		white.AddComponent<AudioSource>().clip = Clip("door");
 		DoorWhite doorWhite = white.AddComponent<DoorWhite>();
+		// The close zone overlaps the far end of the open zone: entering it closes the door.
 		Box("DoorOpenZone", "Untagged", 58, 31, 3, 2, true).AddComponent<OpenDoor>().door = doorWhite;
-		Box("DoorCloseZone", "Untagged", 64, 31, 1, 2, true).AddComponent<CloseDoor>().door = doorWhite;
+		Box("DoorCloseZone", "Untagged", 59.5f, 31, 1, 2, true).AddComponent<CloseDoor>().door = doorWhite;
 
 		GameObject emitter = Box("Emissor", "Untagged", 80, 31, 1, 1, true);
 		emitter.AddComponent<MeshRenderer>();

@@ -75,6 +75,12 @@ public class MenuTests
 		Assert.Equal("help_new", Application.loadedLevelName);
 		Assert.True(core.fromOptions);
 		Assert.Equal(0, core.audio.volume);
+		// Help opened here leads back here on a double tap.
+		Engine.RunSeconds(1);
+		Tap("GuiTransp");
+		Tap("GuiTransp");
+		Assert.Equal("main_menu", Application.loadedLevelName);
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -96,7 +102,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void StageOneGoesToHelpStageElevenToTheLicenceTest()
+	public void StageOneGoesThroughHelpPagesLeadToStageElevenBehindTheLicence()
 	{
 		Fases fases = StagePanel();
 		Levels.Tap(fases.vetGui[1]);
@@ -106,6 +112,9 @@ public class MenuTests
 		Assert.Equal("main_menu", Application.loadedLevelName);
 		Levels.Tap(fases.vetGui[1]);
 		Assert.Equal("help_new", Application.loadedLevelName);
+		// Help before stage 1 ends in it.
+		for (int i = 0; i < 3000 && Application.loadedLevelName == "help_new"; i++) Engine.RunFrame();
+		Assert.Equal("fase_1", Application.loadedLevelName);
 
 		// The arrows page to stages 11 to 20 and back, within the three groups; stage 11 is then
 		// refused by the start button and by a double tap alike.
@@ -207,6 +216,9 @@ public class MenuTests
 		Assert.Equal("buy", label.text);
 		Levels.Tap(select.selectCharacterButton);
 		Assert.True(GameObject.Find("UnlockAll"));
+		// The open offer takes the taps on what lies behind it.
+		Levels.Tap(select.rightArrow);
+		Assert.Equal(1, select.index);
 		Levels.Tap(GameObject.Find("Unlock"));
 		Assert.Contains("full_version", Store.asked);
 		Assert.False(core.unlockedAll);
@@ -279,11 +291,11 @@ public class MenuTests
 		Transform list = GameObject.Find("AchievementsList").transform;
 		MainMenu menu = Levels.Find<MainMenu>("MainMenu");
 		Vector2 at = Levels.ScreenOf(GameObject.Find("ImgAchievements"));
-		int finger = Input.AddTouch(new Vector2(at.x, at.y - 45));
+		int finger = Input.AddTouch(new Vector2(at.x, at.y - 30));
 		Engine.RunFrame();
 		// The first move only starts the drag; at the top a drag down is refused.
-		float[] moves = { -40, -45, 45 };
-		float[] zs = { 0, 0, -90 / 96f };
+		float[] moves = { -25, -30, 30 };
+		float[] zs = { 0, 0, -60 / 96f };
 		for (int i = 0; i < 3; i++) {
 			Input.MoveTouch(finger, new Vector2(at.x, at.y + moves[i]));
 			Engine.RunFrame();

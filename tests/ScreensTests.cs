@@ -7,8 +7,9 @@ public class ScreensTests
 	[Fact]
 	public void StoryComicsTypeFadeAndDoubleTapSkips()
 	{
-		quadrinhos q = Slides(4, false, 0.1f);
-		q.isQuadrinhos = true;
+		Levels.Start();
+		Play.Load("comics_first");
+		quadrinhos q = Levels.Find<quadrinhos>("Quadrinhos");
 		Engine.RunSeconds(0.5f);
 		Assert.Same(q.imagesEG[0], q.guiTexture.texture);
 		Assert.InRange(q.guiTexture.color.a, 0.2f, 0.4f);
@@ -17,14 +18,14 @@ public class ScreensTests
 		GUIText caption = q.textObject.guiText;
 		for (int i = 0; i < 120 && caption.text.Length == 0; i++) Engine.RunFrame();
 		Assert.InRange(q.guiTexture.color.a, 0.5f, 0.52f);
-		Engine.RunSeconds(0.35f);
-		Assert.Equal("EN0\n", caption.text);
-		Engine.RunSeconds(1);
-		Assert.Equal("EN0\nline", caption.text);
-		Assert.Equal(4, q.audio.played.FindAll(c => c == q.type).Count);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal("Slide", caption.text);
+		Engine.RunSeconds(1.5f);
+		Assert.Equal("Slide 1\n...", caption.text);
+		Assert.Equal(5, q.audio.played.FindAll(c => c == q.type).Count);
 
 		// Story slides last 14 s, then fade out, swap and fade in.
-		Engine.RunSeconds(12);
+		Engine.RunSeconds(11.35f);
 		Assert.Same(q.imagesEG[0], q.guiTexture.texture);
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(string.Empty, caption.text);
@@ -35,10 +36,8 @@ public class ScreensTests
 		// One tap moves on; a second within 0.5 s skips behind the refused licence.
 		Engine.RunSeconds(1);
 		Levels.Tap(q.guiTransp);
-		Engine.RunSeconds(2);
-		Assert.Same(q.imagesEG[2], q.guiTexture.texture);
-		Levels.Tap(q.guiTransp);
-		Assert.Equal(string.Empty, Application.loadedLevelName);
+		Assert.Equal(string.Empty, caption.text);
+		Assert.Equal("comics_first", Application.loadedLevelName);
 		Levels.Tap(q.guiTransp);
 		Assert.Equal("license_test", Application.loadedLevelName);
 		Assert.Empty(Debug.errors);
@@ -48,24 +47,25 @@ public class ScreensTests
 	public void SlidesEndByKindAndLanguage()
 	{
 		// Portuguese story and comics before stage 11 end on the last slide behind the licence.
-		foreach (bool q10 in new[] { false, true }) {
-			quadrinhos q = Slides(2, true, 0.05f);
-			q.isQuadrinhos = !q10;
-			q.isQuadrinhos10 = q10;
+		foreach (string level in new[] { "comics_30", "comics_10" }) {
+			Levels.Start().isPortuguese = true;
+			Play.Load(level);
+			quadrinhos q = Levels.Find<quadrinhos>("Quadrinhos");
 			Engine.RunSeconds(1);
 			Assert.Same(q.imagesPT[0], q.guiTexture.texture);
-			Assert.Equal(q10 ? "help" : "story", q.doubleTapText.text);
-			Engine.RunSeconds(14.5f);
-			Assert.Equal(string.Empty, Application.loadedLevelName);
-			Engine.RunSeconds(4);
-			Assert.Same(q.imagesPT[1], q.guiTexture.texture);
-			Assert.Equal("PT1\nline", q.textObject.guiText.text);
-			Engine.RunSeconds(12);
+			Assert.Equal(level == "comics_10" ? q.instrucoes : q.historia, q.doubleTapText.text);
+			Engine.RunSeconds(32);
+			Assert.Same(q.imagesPT[2], q.guiTexture.texture);
+			Assert.Equal("Quadro 3\n...", q.textObject.guiText.text);
+			Assert.Equal(level, Application.loadedLevelName);
+			Engine.RunSeconds(11);
 			Assert.Equal("license_test", Application.loadedLevelName);
 		}
 
-		// Credits: taps are ignored, the cinematic bar shows from slide 6, the credit music at 5.
-		quadrinhos c = Slides(7, false, 0.05f);
+		// Credits, which no level loads: taps are ignored, the cinematic bar shows from slide 6,
+		// the credit theme starts once at 5.
+		Levels.Start();
+		quadrinhos c = Levels.Slides(7);
 		c.isCredit = true;
 		c.transitionTime = 2;
 		Engine.RunSeconds(1.5f);
@@ -87,8 +87,9 @@ public class ScreensTests
 		Assert.Equal("license_test", Application.loadedLevelName);
 
 		// Instructions: the first slide hides the tap text, a tap moves on, later slides last 10 s.
-		quadrinhos h = Slides(3, false, 0.05f);
-		h.transitionTime = 60;
+		Levels.Start();
+		Play.Load("help_new");
+		quadrinhos h = Levels.Find<quadrinhos>("Quadrinhos");
 		Engine.RunSeconds(1.5f);
 		Assert.False(h.doubleTapText.renderer.enabled);
 		Levels.Tap(h.guiTransp);
@@ -98,15 +99,6 @@ public class ScreensTests
 		Assert.Equal(10, h.transitionTime);
 		Engine.RunSeconds(9);
 		Assert.Same(h.imagesEG[2], h.guiTexture.texture);
-		// Help before stage 1 ends there; opened from the menu, a double tap leads back to it.
-		Engine.RunSeconds(12);
-		Assert.Equal("fase_1", Application.loadedLevelName);
-		h = Slides(3, false, 0.05f);
-		Levels.Core().fromOptions = true;
-		Engine.RunSeconds(1);
-		Levels.Tap(h.guiTransp);
-		Levels.Tap(h.guiTransp);
-		Assert.Equal("main_menu", Application.loadedLevelName);
 		Assert.Empty(Debug.errors);
 	}
 
@@ -115,31 +107,27 @@ public class ScreensTests
 	{
 		Solvovex s = Social(false);
 		GameObject page = s.goToFacebook.gameObject, stay = s.stayOnSite.gameObject;
-		Input.mousePosition = Levels.ScreenOf(page);
-		Engine.RunFrames(2);
+		// A finger on the page button lights it and opens the page once, with a click.
+		int finger = Input.AddTouch(Levels.ScreenOf(page));
+		Engine.RunFrames(3);
 		Assert.Same(page, s.touchedObject);
 		Assert.Equal(0.7f, page.renderer.material.color.r);
-		Input.mousePosition = Levels.ScreenOf(stay);
+		Assert.Equal("http://social.example/gameapp", Application.openedURL);
+		Assert.Single(Levels.Core().audio.played);
+		// Slid onto the other button, it moves the light and loads nothing; off both, none is lit.
+		Input.MoveTouch(finger, Levels.ScreenOf(stay));
 		Engine.RunFrame();
 		Assert.Equal(0.5f, page.renderer.material.color.g);
 		Assert.Equal(0.7f, stay.renderer.material.color.b);
-		Input.mousePosition = Vector3.zero;
+		Input.MoveTouch(finger, new Vector2(0, 0));
 		Engine.RunFrame();
 		Assert.Null(s.touchedObject);
 		Assert.Equal(0.5f, stay.renderer.material.color.r);
-
-		// A press on the page button opens the page once and clicks.
-		Input.mousePosition = Levels.ScreenOf(page);
-		Input.SetMouseButton(true);
-		Engine.RunFrames(3);
-		Assert.Equal("http://social.example/gameapp", Application.openedURL);
-		Assert.Single(Levels.Core().audio.played);
+		Input.EndTouch(finger);
+		Engine.RunFrame();
 		Assert.Equal(string.Empty, Application.loadedLevelName);
 
-		Input.SetMouseButton(false);
-		Input.mousePosition = Levels.ScreenOf(stay);
-		Engine.RunFrame();
-		Input.SetMouseButton(true);
+		Levels.Tap(stay);
 		Engine.RunFrame();
 		Assert.Equal("comics_first", Application.loadedLevelName);
 		Assert.Empty(Debug.errors);
@@ -153,13 +141,14 @@ public class ScreensTests
 		Engine.RunFrame();
 		Assert.Same(s.stayOnSitePt, s.stayOnSite.material.mainTexture);
 		Assert.Same(s.goToFacebookPt, s.goToFacebook.material.mainTexture);
-		Input.mousePosition = Levels.ScreenOf(s.stayOnSite.gameObject);
-		Input.SetMouseButton(true);
-		Engine.RunFrame();
+		Levels.Tap(s.stayOnSite.gameObject);
 		Assert.Equal("main_menu", Application.loadedLevelName);
 		Assert.Null(Application.openedURL);
 	}
 
+	/// <summary>
+	/// The social screen, which no level loads.
+	/// </summary>
 	static Solvovex Social(bool portuguese)
 	{
 		Levels.Start().isPortuguese = portuguese;
@@ -224,32 +213,5 @@ public class ScreensTests
 	{
 		while (routine.MoveNext()) yield return routine.Current;
 		done();
-	}
-
-	static quadrinhos Slides(int count, bool portuguese, float delay)
-	{
-		GameCore core = Levels.Start();
-		core.isPortuguese = portuguese;
-		GameObject go = Levels.Gui("Quadrinhos", null, 0.5f, 0.5f, 1, 1).gameObject;
-		go.AddComponent<AudioSource>();
-		quadrinhos q = go.AddComponent<quadrinhos>();
-		q.imagesPT = Levels.Arts(count);
-		q.imagesEG = Levels.Arts(count);
-		q.phrasesPT = new string[count];
-		q.phrasesEN = new string[count];
-		for (int i = 0; i < count; i++) {
-			q.phrasesPT[i] = "PT" + i + "#line";
-			q.phrasesEN[i] = "EN" + i + "#line";
-		}
-		q.textObject = Levels.Label("Caption", null, 0.5f, 0.1f).gameObject;
-		q.delayLetters = delay;
-		q.guiTransp = Levels.Gui("GuiTransp", null, 0.5f, 0.5f, 1, 1);
-		q.doubleTapText = Levels.Text("DoubleTap", null, 0, -5);
-		q.guiCinematic = Levels.Gui("GuiCinematic", null, 0.5f, 0.1f, 1, 0.2f);
-		q.type = Levels.Clip("type");
-		q.soundCredit = Levels.Clip("credits music");
-		q.historia = "story";
-		q.instrucoes = "help";
-		return q;
 	}
 }

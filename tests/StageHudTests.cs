@@ -268,12 +268,13 @@ public class StageHudTests
 		Tap("CustomizeControls");
 		Assert.True(GameObject.Find("CustomizeMenu") && !GameObject.Find("PauseMenu"));
 		GameObject left = GameObject.Find("DirLeftCustom");
-		int finger = Input.AddTouch(Levels.ScreenOf(left));
-		for (int i = 0; i <= 10; i++, Input.MoveTouch(finger, new Vector2(112 + i * 10, 58 + i * 20))) Engine.RunFrame();
+		Vector2 at = Levels.ScreenOf(left);
+		int finger = Input.AddTouch(at);
+		for (int i = 0; i <= 10; i++, Input.MoveTouch(finger, new Vector2(at.x + i * 10, at.y + i * 20))) Engine.RunFrame();
 		Input.EndTouch(finger);
 		Engine.RunFrame();
 		Vector3 moved = left.transform.localPosition;
-		Assert.True(((Vector3)Levels.ScreenOf(left) - new Vector3(222, 278, 0)).magnitude < 0.01f);
+		Assert.True(((Vector3)Levels.ScreenOf(left) - new Vector3(at.x + 110, at.y + 220, 0)).magnitude < 0.01f);
 		Tap("Plus");
 		Tap("Plus");
 		Assert.Equal(0.65f, GameObject.Find("DirRightCustom").transform.localScale.x, 4);

@@ -218,9 +218,11 @@ public class StageTests
 		WalkTo(57);
 		Assert.True(white.GetComponent<DoorWhite>().opened);
 		Assert.True(white.animation.IsPlaying("Open"));
-		WalkTo(61);
+		// The close zone shuts it before the player leaves the open zone.
+		WalkTo(58.6f);
 		Assert.False(white.GetComponent<DoorWhite>().opened);
 		Assert.True(white.animation.IsPlaying("Close"));
+		WalkTo(61);
 		Assert.Equal(2, white.audio.played.Count);
 
 		At(76);
@@ -323,8 +325,8 @@ public class StageTests
 		Play.Load("fase_12");
 		Assert.Equal("12", Levels.Find<TextMesh>("StageNumber").text);
 		Assert.Equal("Fase", Levels.Find<TextMesh>("StageText").text);
-		Assert.Equal(0.8f, GameObject.Find("Bar").transform.position.x, 3);
-		Assert.Equal(0.8f, GameObject.Find("Huds").GetComponent<RepositionHuds>().huds[0].position.x, 3);
+		Assert.Equal(2 / 3f, GameObject.Find("Bar").transform.position.x, 3);
+		Assert.Equal(2 / 3f, GameObject.Find("Huds").GetComponent<RepositionHuds>().huds[0].position.x, 3);
 		FontSize font = Levels.Find<FontSize>("Hint");
 		Assert.Same(font.fonts[7], font.guiText.font);
 		Screen.width = 900;
