@@ -29,7 +29,7 @@ public class Tilt : MonoBehaviour {
 	void Update () {
 		if (core != null && !core.paused && !core.isArrow)
 		{
-			// Only in tilt mode. Tilting past 0.18 either way on the accelerometer's y axis steers. Inside that band
+			// Tilting past 0.18 either way on the accelerometer's y axis steers. Inside that band
 			// the character stops but keeps its last facing and rotation.
 			if(Input.acceleration.y < -0.18f)
 			{
