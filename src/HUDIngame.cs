@@ -165,10 +165,10 @@ public class HUDIngame : MonoBehaviour {
 	}
 
 	void Update () {
-		// After the timer passes 180, and only while this stage's fases entry is false, restarted
+		// After the timer passes 180, and only while the next stage is still locked, restarted
 		// is forced to 3 so verifySkip shows the skip button. skipActive limits this to once per
 		// scene.
-		if (timeCount.counter > 180 && !skipActive && !core.fases[number]) {
+		if (timeCount.counter > 180 && !skipActive && !core.fases[number+1]) {
 			core.restarted = 3;
 			verifySkip();
 			skipActive = true;

@@ -220,6 +220,12 @@ public class StageHudTests
 		Assert.Equal("fase_5", Application.loadedLevelName);
 		Assert.Equal(0, core.restarted);
 		Assert.Equal(1, PlayerPrefs.GetInt("fase5"));
+		// Past 03:00 with no restarts, the skip shows while the next stage is locked, not after.
+		for (int stage = 4; stage <= 5; stage++) {
+			Play.Load("fase_" + stage);
+			Engine.RunSeconds(181);
+			Assert.Equal(stage == 5, GameObject.Find("SkipLevel") != null);
+		}
 	}
 
 	[Fact]
