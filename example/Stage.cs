@@ -90,7 +90,6 @@ public static partial class Levels
 		menuTimer.text = menuTimer.GetComponent<TextMesh>();
 		menu.tempo = menuTimer;
 		GameObject star = Obj("Star", complete.transform, 0, 0, 2);
-		star.active = false;
 		menu.star = star;
 		menu.star1 = Obj("Star1", complete.transform, -3, 2, 2).transform;
 		menu.star2 = Obj("Star2", complete.transform, 0, 2, 2).transform;
@@ -216,7 +215,6 @@ public static partial class Levels
 		EmissorEffect effect = emitter.AddComponent<EmissorEffect>();
 		effect.destroyable = true;
 		effect.sparks = Obj("Sparks", null, 0, -50, -3);
-		effect.sparks.active = false;
 		effect.transformSpark = Obj("SparkPoint", emitter.transform, 0, 0, 0).transform;
 		effect.emissorLight = Obj("EmissorLight", null, 80, 32, -3);
 		effect.cubinho = Obj("Cubinho", null, 80, 31, -3);

@@ -302,6 +302,8 @@ public class CharacterControl : MonoBehaviour
 				}
 				
 				tiroClone = Instantiate(tiro, mira.transform.position, mira.transform.rotation) as GameObject;
+				// The clone copies the hidden template, so it is shown here.
+				tiroClone.SetActiveRecursively(true);
 				// Each shot clone is destroyed after 10 s.
 				Destroy(tiroClone, 10);
 				shoot = false;

@@ -39,6 +39,8 @@ public class DirLeft : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// An index kept from an earlier frame that has more touches falls back to the first touch.
+		if (touchId >= Input.touchCount) touchId = 0;
 		for (int i = 0; i < Input.touchCount; i++) {
 			Touch touch = Input.GetTouch(i);
 			// The last touch found over the button in this loop becomes touchId, which the two

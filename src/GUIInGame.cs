@@ -23,8 +23,9 @@ public class GUIInGame : MonoBehaviour {
 		core = GameObject.Find("GameCore").GetComponent<GameCore>();
 		width = Screen.width;
 		height = Screen.height;
-		// Limits are set only for 320x240. On other screens both stay 0, so the clamp pins x at 0
-		// and openMenu clears on the first frame.
+		// The panel slides from 0.25 to 0, the range CloseMenuInGame uses; 320x240 shifts it.
+		minPos = 0;
+		maxPos = 0.25f;
 		if (width==320 && height==240) {
 			minPos = -0.2f;
 			maxPos = 0.1f;

@@ -118,6 +118,8 @@ public class HUDIngame : MonoBehaviour {
 			labelArrow.text = "arrows";
 			labelBack.text = "back";
 		}
+		// Flags left by an unfinished 46 or 48 are cleared before this stage sets its own.
+		core.puzzleChangeHologram = core.puzzleGravity = false;
 		if (number == 46) {
 			core.puzzleChangeHologram = true;
 		}
@@ -193,6 +195,7 @@ public class HUDIngame : MonoBehaviour {
 		}
 
 		int fingerCount = Input.touchCount;
+		if (touchedObjects.Length < fingerCount) System.Array.Resize(ref touchedObjects, fingerCount);
 		if (fingerCount > 0) {
 			for (int i = 0; i < fingerCount; i++) {
 				Touch t = Input.GetTouch(i);

@@ -24,8 +24,8 @@ public class SendFBId : MonoBehaviour
     }
 
     /// <summary>
-    /// Coroutine; it must be run with StartCoroutine. It posts the id with hash and requisition,
-    /// and sets avaliable_id only when the prepared reply equals "{AVALIABLE}".
+    /// Coroutine; it must be run with StartCoroutine. It posts the id with hash and requisition.
+    /// On a reply, avaliable_id is true only when the prepared reply equals "{AVALIABLE}".
     /// </summary>
     public IEnumerator Send_FBId (string fb_id)
     {
@@ -43,6 +43,7 @@ public class SendFBId : MonoBehaviour
         // On a request error nothing else changes.
         if (w.error != null) {
             Debug.Log (w.error);
+            w.Dispose ();
         }
         else {
             Debug.Log (w.text);
@@ -53,6 +54,7 @@ public class SendFBId : MonoBehaviour
                 avaliable_id_txt = util.Prepare (w.text);
             }
 
+            avaliable_id = false;
             if (avaliable_id_txt == "{AVALIABLE}") {
                 avaliable_id = true;
                 w.Dispose ();

@@ -9,8 +9,8 @@ public class Tilt : MonoBehaviour {
 		if(GameObject.Find("GameCore")!=null){
 			core = GameObject.Find("GameCore").GetComponent<GameCore>() as GameCore;
 		}
-		// selectedChar 1 picks player_pumpkin. Any other value picks player_default.
-		if(core.selectedChar==1){
+		// selectedChar 1 picks player_pumpkin. Any other value, or no GameCore, picks player_default.
+		if(core!=null && core.selectedChar==1){
 			if(GameObject.Find("player_pumpkin")!=null){
 				  scriptChar = GameObject.Find("player_pumpkin").GetComponent<CharacterControl>() as CharacterControl;
 			}else{

@@ -156,16 +156,18 @@ public class StageHudTests
 		Assert.Empty(Debug.errors);
 	}
 
-	[Fact]
-	public void OlderPausePanelSlidesOpenAndClosed()
+	[Theory]
+	[InlineData(320, 240, -0.2f, 0.1f)]
+	[InlineData(1280, 720, 0, 0.25f)]
+	public void OlderPausePanelSlidesOpenAndClosed(int width, int height, float open, float closed)
 	{
 		GameCore core = Play.Stage(2);
-		// A stage with the older panel has no HUDIngame; its 320x240 layout is the one that slides.
+		// A stage with the older panel has no HUDIngame; 320x240 shifts its slide range.
 		GameObject.Find("HUD").SetActiveRecursively(false);
-		Screen.width = 320;
-		Screen.height = 240;
+		Screen.width = width;
+		Screen.height = height;
 		GUITexture button = Levels.Gui("GUIPause", null, 0.9f, 0.9f, 0.1f, 0.1f);
-		Transform panel = Levels.Obj("GUIPanel", null, 0.1f, 0.5f, 0).transform;
+		Transform panel = Levels.Obj("GUIPanel", null, closed, 0.5f, 0).transform;
 		GUIInGame slide = panel.gameObject.AddComponent<GUIInGame>();
 		slide.arrow = Levels.Gui("GUIArrow", panel, 0.1f, 0.2f, 0.1f, 0.1f);
 		slide.back = Levels.Gui("GUIBack", panel, 0.9f, 0, 0.1f, 0.1f);
@@ -189,14 +191,14 @@ public class StageHudTests
 			Assert.False(button.gameObject.active);
 			Assert.Equal(0, Time.timeScale);
 			Engine.RunFrames(12);
-			Assert.Equal(-0.2f, panel.position.x);
+			Assert.Equal(open, panel.position.x);
 			Assert.False(slide.openMenu);
 			if (i == 0) Levels.Tap(close.back);
 			else if (i == 1) Levels.Tap(new Vector2(10, 100));
 			else Escape();
 			Engine.RunFrames(8);
 			Assert.False(core.paused || panel.gameObject.active);
-			Assert.Equal(0.1f, panel.position.x);
+			Assert.Equal(closed, panel.position.x);
 			Assert.True(button.gameObject.active && close.dirLeft.active && close.dirRight.active);
 			Assert.False(close.tilt.active);
 			Assert.Equal(1, Time.timeScale);

@@ -71,6 +71,9 @@ public class StageTests
 		foreach (string arrow in new string[] { "DirLeft", "DirRight" }) {
 			Walks(() => finger = Input.AddTouch(Levels.ScreenOf(GameObject.Find(arrow))), () => Input.EndTouch(finger), arrow == "DirLeft" ? -1 : 1);
 		}
+		// Two fingers on nothing and a third on an arrow: the third still walks.
+		int[] others = new int[2];
+		Walks(() => { others[0] = Input.AddTouch(new Vector2(640, 360)); others[1] = Input.AddTouch(new Vector2(640, 400)); finger = Input.AddTouch(Levels.ScreenOf(GameObject.Find("DirLeft"))); }, () => { Input.EndTouch(others[0]); Input.EndTouch(others[1]); Input.EndTouch(finger); }, -1);
 
 		// Tilt chosen in the pause menu steers back in the same stage; arrows chosen again, it doesn't.
 		Mode("Tilt");
@@ -91,6 +94,16 @@ public class StageTests
 			GUITexture gui = GameObject.Find(arrow).guiTexture;
 			Walks(() => finger = Input.AddTouch(Levels.ScreenOf(gui)), () => Input.EndTouch(finger), arrow == "GUIDirLeft" ? -1 : 1);
 			Assert.Equal(0.125f, gui.color.a);
+			// Held as the second finger, then one finger elsewhere: the index kept is not read.
+			int other = Input.AddTouch(new Vector2(640, 360));
+			finger = Input.AddTouch(Levels.ScreenOf(gui));
+			Engine.RunFrame();
+			Input.EndTouch(other);
+			Input.EndTouch(finger);
+			Engine.RunFrame();
+			other = Input.AddTouch(new Vector2(640, 360));
+			Engine.RunFrames(2);
+			Input.EndTouch(other);
 		}
 		foreach (KeyCode key in new KeyCode[] { KeyCode.LeftArrow, KeyCode.RightArrow }) {
 			Walks(() => Input.SetKey(key, true), () => Input.SetKey(key, false), key == KeyCode.LeftArrow ? -1 : 1);
@@ -167,6 +180,11 @@ public class StageTests
 			Assert.Equal(cycle[i], player.activeHologram);
 			Assert.Same(action.buttons[index[i]], action.actionButton.renderer.material.mainTexture);
 		}
+		// Left unfinished, its cycling does not follow into another stage.
+		Play.Load("fase_47");
+		string hologram = Player().activeHologram;
+		Engine.RunSeconds(1);
+		Assert.Equal(hologram, Player().activeHologram);
 
 		Play.Stage(48);
 		player = Player();

@@ -55,7 +55,6 @@ namespace UnityEngine
 			GameObject source = comp != null ? comp.gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = source.CloneTree(null, map);
-			copy.active = true;
 			foreach (Object o in map.Values) {
 				Component c = o as Component;
 				if (c == null) continue;
