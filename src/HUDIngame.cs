@@ -89,7 +89,7 @@ public class HUDIngame : MonoBehaviour {
 		// is deactivated.
 		levelCompleteMenu = GameObject.Find("LevelCompleteMenu");
 		levelCompleteMenu.SetActiveRecursively(false);
-		float screenRatio = (float)Screen.width / (float)Screen.height;
+		float screenRatio = (float)Screen.width / Screen.height;
 		// A ratio between 1.3 and 1.35 covers 4:3, e.g. 1024x768 gives 1.333. The skip button is
 		// doubled there.
 		if (screenRatio > 1.3f && screenRatio < 1.35f) {

@@ -13,7 +13,7 @@ public class RepositionHUD : MonoBehaviour
         multiplier = transform.position.x / nativeRatio;
 
         //Calculates the new X location based on the current ratio and the natio ratio multiplier
-        float currentRatio = (float)Screen.width / (float)Screen.height;
+        float currentRatio = (float)Screen.width / Screen.height;
         Vector3 pos = transform.position;
         // x scales with the screen aspect ratio against the design ratio. With a ratio of 1.5, x
         // 0.6 becomes 0.6 / 1.5 * 1.78 ≈ 0.71 on 16:9. This runs only in Start, so later

@@ -20,7 +20,7 @@ public class RepositionHuds : MonoBehaviour
 			multiplier = hud.position.x / nativeRatio;
 			
 	        //Calculates the new X location based on the current ratio and the natio ratio multiplier
-	        float currentRatio = (float)Screen.width / (float)Screen.height;
+	        float currentRatio = (float)Screen.width / Screen.height;
 	        Vector3 pos = hud.position;
 	        pos.x = currentRatio * multiplier;
 	        hud.position = pos;

@@ -32,7 +32,7 @@ public class SmoothLookAt : MonoBehaviour {
 		if(rigidbody)
 			rigidbody.freezeRotation = true;
 		if(GameObject.Find("GameCore") != null){
-			core = GameObject.Find("GameCore").GetComponent<GameCore>() as GameCore;
+			core = GameObject.Find("GameCore").GetComponent<GameCore>();
 		}
 		// The target follows the same rule as Tilt: selectedChar 1 is player_pumpkin, otherwise
 		// player_default.

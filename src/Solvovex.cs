@@ -18,7 +18,7 @@ public class Solvovex : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if(GameObject.Find("GameCore")!=null){
-			core = GameObject.Find("GameCore").GetComponent<GameCore>() as GameCore;
+			core = GameObject.Find("GameCore").GetComponent<GameCore>();
 		}
 		if(core.isPortuguese)
 		{

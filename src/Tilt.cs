@@ -7,18 +7,18 @@ public class Tilt : MonoBehaviour {
 
 	void Start () {
 		if(GameObject.Find("GameCore")!=null){
-			core = GameObject.Find("GameCore").GetComponent<GameCore>() as GameCore;
+			core = GameObject.Find("GameCore").GetComponent<GameCore>();
 		}
 		// selectedChar 1 picks player_pumpkin. Any other value, or no GameCore, picks player_default.
 		if(core!=null && core.selectedChar==1){
 			if(GameObject.Find("player_pumpkin")!=null){
-				  scriptChar = GameObject.Find("player_pumpkin").GetComponent<CharacterControl>() as CharacterControl;
+				  scriptChar = GameObject.Find("player_pumpkin").GetComponent<CharacterControl>();
 			}else{
 			    Debug.LogError("nao encontrou player_pumpkin");
 			}
 		}else{
 			if(GameObject.Find("player_default")!=null){
-			  scriptChar = GameObject.Find("player_default").GetComponent<CharacterControl>() as CharacterControl;
+			  scriptChar = GameObject.Find("player_default").GetComponent<CharacterControl>();
 			}else{
 				Debug.LogError("nao encontrou player_default");
 			}

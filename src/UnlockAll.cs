@@ -12,7 +12,7 @@ public class UnlockAll : MonoBehaviour {
 	
 	void Start () {
 		// Width follows the screen aspect ratio, so 16:9 gives about 3.56.
-		background.localScale = new Vector3(((float)Screen.width / (float)Screen.height) * 2, 1, 2);
+		background.localScale = new Vector3(((float)Screen.width / Screen.height) * 2, 1, 2);
 	}
 	
 	void Update () {

@@ -125,7 +125,7 @@ public class quadrinhos : MonoBehaviour {
 		if( touchCount2 > 0 ){
 			Touch touch2 = Input.GetTouch(touchCount2 - 1);
 			// Only the newest touch is checked, and only in its first frame. Credits ignore taps.
-			if(guiTransp.HitTest((Vector3)touch2.position) && touch2.phase == TouchPhase.Began && !isCredit){
+			if(guiTransp.HitTest(touch2.position) && touch2.phase == TouchPhase.Began && !isCredit){
 				tocou = true;
                 core.touchSound();
 				// A second tap within 0.5 s of the first skips the sequence. Otherwise this tap's
