@@ -231,7 +231,7 @@ public class CharacterControl : MonoBehaviour
 		if(core.selectedChar == 2)
 		{
 			transform.FindChild("Armature").FindChild("player_arm").renderer.material = Resources.Load("nbot_final") as Material;
-			transform.FindChild("Armature").transform.FindChild("arma").renderer.material = Resources.Load("nbot_final") as Material;
+			transform.FindChild("Armature").FindChild("arma").renderer.material = Resources.Load("nbot_final") as Material;
 		}
 
 		// The gravity puzzle starts with the blue hologram active.
@@ -301,7 +301,7 @@ public class CharacterControl : MonoBehaviour
 					_animation.CrossFade("SHOOTING");
 				}
 				
-				tiroClone = Instantiate(tiro, mira.transform.position, mira.transform.rotation) as GameObject;
+				tiroClone = Instantiate(tiro, mira.position, mira.rotation) as GameObject;
 				// The clone copies the hidden template, so it is shown here.
 				tiroClone.SetActiveRecursively(true);
 				// Each shot clone is destroyed after 10 s.

@@ -56,16 +56,16 @@ public class CloseMenuInGame : MonoBehaviour
   			
 			if(back.HitTest(t.position))
 			{
-				back.guiTexture.color = new Color(0.5f,0.5f,0.5f,0.5f);
+				back.color = new Color(0.5f,0.5f,0.5f,0.5f);
 			}else{
-				back.guiTexture.color = new Color(0.5f,0.5f,0.5f,0.25f);
+				back.color = new Color(0.5f,0.5f,0.5f,0.25f);
 			}
             // Closes on release over back, or on any touch starting in the left 65% of the screen.
             if ((back.HitTest(t.position) && t.phase == TouchPhase.Ended) || (t.position.x < Screen.width * 0.65f && t.phase == TouchPhase.Began))
 			{
 				core.touchSound();
 				closeMenu = true;
-				back.guiTexture.color = new Color(0.5f,0.5f,0.5f,0.25f);
+				back.color = new Color(0.5f,0.5f,0.5f,0.25f);
 			}
 		}
 		

@@ -46,8 +46,8 @@ public class EmissorEffect : MonoBehaviour {
 		// first.
 		if (destroyable) {
 			Instantiate(sparks,transformSpark.position,sparks.transform.rotation);
-			Destroy(emissorLight.gameObject);
-			Destroy(cubinho.gameObject);
+			Destroy(emissorLight);
+			Destroy(cubinho);
 			Destroy(gameObject);
 		}
 	}

@@ -109,7 +109,7 @@ public class HUDIngame : MonoBehaviour {
 			// A UV offset of 0.25 moves the texture a quarter of its width, to the localized
 			// region.
 			Functions.changeTextureOffset(imgAudio.renderer, new Vector2(0.25f, 0f));
-			Functions.changeTextureOffset(imgControl.renderer, new Vector2(0.25f, 0f));
+			Functions.changeTextureOffset(imgControl, new Vector2(0.25f, 0f));
 			labelCustomize.text = "Customizar\nbotões";
 			labelBackCustomize.text = "salvar";
 			labelResetCustomize.text = "resetar";

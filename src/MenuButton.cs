@@ -38,7 +38,7 @@ public class MenuButton : MonoBehaviour {
 			selected_button.guiTexture.enabled = false;
 			closeMenuFases = true;
 			podeClicar = false;
-			time.guiText.enabled = false;
+			time.enabled = false;
 			scriptFases.stageSelected = 0;
 			stars.texture = null;
 		}
@@ -55,7 +55,7 @@ public class MenuButton : MonoBehaviour {
 				selected_button.guiTexture.enabled = false;
 				closeMenuFases = true;
 				podeClicar = false;
-				time.guiText.enabled = false;
+				time.enabled = false;
 				scriptFases.stageSelected = 0;
 				stars.texture = null;
 			}

@@ -65,7 +65,7 @@ public class MenuFases : MonoBehaviour {
 				// Input is re-enabled only once the panel is fully open.
 				if (transform.localScale.y == 1f) {
 					selected_button.guiTexture.enabled = true;
-					time.guiText.enabled = true;
+					time.enabled = true;
 					openMenu = false;
 					scriptMenuButton.podeClicar = true;
 					scriptFases.podeClicar = true;

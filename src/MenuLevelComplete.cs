@@ -57,9 +57,9 @@ public class MenuLevelComplete : MonoBehaviour {
 			// A button shows alpha 0.5 while touched and 0.25 otherwise. Its action fires only
 			// when the touch ends over it.
 			if (menuReturn.HitTest(touch.position)) {
-				menuReturn.guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
+				menuReturn.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 			} else {
-				menuReturn.guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.25f);
+				menuReturn.color = new Color (0.5f, 0.5f, 0.5f, 0.25f);
 			}
 			
 			if (menuReturn.HitTest(touch.position) && touch.phase == TouchPhase.Ended) {
@@ -75,9 +75,9 @@ public class MenuLevelComplete : MonoBehaviour {
 			}
 			
 			if (menuRetry.HitTest(touch.position)) {
-				menuRetry.guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
+				menuRetry.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 			} else {
-				menuRetry.guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.25f);
+				menuRetry.color = new Color (0.5f, 0.5f, 0.5f, 0.25f);
 			}
 			
 			if (menuRetry.HitTest(touch.position) && touch.phase == TouchPhase.Ended) {
@@ -86,9 +86,9 @@ public class MenuLevelComplete : MonoBehaviour {
 			}
 			
 			if (menuNext.HitTest(touch.position)) {
-				menuNext.guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
+				menuNext.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 			} else {
-				menuNext.guiTexture.color = new Color (0.5f, 0.5f, 0.5f, 0.25f);
+				menuNext.color = new Color (0.5f, 0.5f, 0.5f, 0.25f);
 			}
 			
 			if (menuNext.HitTest(touch.position) && touch.phase == TouchPhase.Ended) {

@@ -40,7 +40,7 @@ public class PiecePuzzle : MonoBehaviour {
 		
 		// The piece and its sibling "Plane" stay hidden when already collected.
 		gameObject.active = !core.isCollectedPuzzle(puzzleNumber,pieceNumber);
-		transform.parent.transform.FindChild("Plane").gameObject.active = !core.isCollectedPuzzle(puzzleNumber,pieceNumber);
+		transform.parent.FindChild("Plane").gameObject.active = !core.isCollectedPuzzle(puzzleNumber,pieceNumber);
 	}
 	
 	void Update () {
@@ -52,7 +52,7 @@ public class PiecePuzzle : MonoBehaviour {
 		if(other.tag == "cbot"){
 			core.CollectPuzzle(puzzleNumber,pieceNumber);
 			gameObject.active = false;
-			transform.parent.transform.FindChild("Plane").gameObject.active = false;
+			transform.parent.FindChild("Plane").gameObject.active = false;
 		}
 	}
 }

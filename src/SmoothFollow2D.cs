@@ -46,7 +46,7 @@ public class SmoothFollow2D : MonoBehaviour {
 		}
 		
 		// This throws if target is still null here.
-		newPosX = target.transform.position.x;
+		newPosX = target.position.x;
 	}
 	
 	void Update() {

@@ -111,7 +111,7 @@ public class Stages : MonoBehaviour {
 		// Sets unlocked stages back to offset 0, which also clears the three-star look.
 		for(int i = 1; i <= stages.Length; i++){
 			if(core.fases[i]){
-				Functions.changeTextureOffset(stages[i-1].renderer, new Vector2(0f,0f));
+				Functions.changeTextureOffset(stages[i-1], new Vector2(0f,0f));
 			}
 		}
 	}
