@@ -319,7 +319,7 @@ public class CharacterControl : MonoBehaviour
 
 				// Turns at 1000 deg/s within 90..270, so a half turn takes about 0.18 s. z is
 				// pinned to -3 to keep the player on the play plane.
-				_transform.localEulerAngles = new Vector3(_transform.localEulerAngles.x,Mathf.Clamp(_transform.localEulerAngles.y +Time.deltaTime*1000+0,90,270),_transform.localEulerAngles.z);
+				_transform.localEulerAngles = new Vector3(_transform.localEulerAngles.x,Mathf.Clamp(_transform.localEulerAngles.y +Time.deltaTime*1000,90,270),_transform.localEulerAngles.z);
 				if(_transform.localEulerAngles.y >= 270)
 				{
 					rotateLeft = false;
@@ -330,7 +330,7 @@ public class CharacterControl : MonoBehaviour
 			}
 			if(rotateRight)
 			{
-				_transform.localEulerAngles = new Vector3(_transform.localEulerAngles.x,Mathf.Clamp(_transform.localEulerAngles.y - Time.deltaTime*1000+0,90,270),_transform.localEulerAngles.z);
+				_transform.localEulerAngles = new Vector3(_transform.localEulerAngles.x,Mathf.Clamp(_transform.localEulerAngles.y - Time.deltaTime*1000,90,270),_transform.localEulerAngles.z);
 
 				// Slight tolerance, because the clamped float may not land exactly on 90.
 				if(_transform.localEulerAngles.y <= 90.01f)
@@ -391,10 +391,8 @@ public class CharacterControl : MonoBehaviour
 			touchedAbove = 0;
 		}
 		
-		if(left || right)
+		if(!left && !right)
 		{
-		}
-		else{
 			if(controller.collisionFlags == CollisionFlags.Above && reverseGravity)
 			{
 				jumping = false;
@@ -448,7 +446,6 @@ public class CharacterControl : MonoBehaviour
 			else{
 				animation.CrossFadeQueued("JUMP", 0.3f, QueueMode.PlayNow);
 			}
-			jump = true;
 			jumping = true;
 			// jumpSpeed's sign was set last frame, so a jump right after a gravity flip uses the
 			// old direction for one frame.

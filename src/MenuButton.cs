@@ -43,7 +43,6 @@ public class MenuButton : MonoBehaviour {
 			stars.texture = null;
 		}
 		
-		int f = Input.touchCount;
 		if (Input.touchCount > 0) {
 			// Only the most recent touch is tested.
 			Touch touch = Input.GetTouch(Input.touchCount-1);

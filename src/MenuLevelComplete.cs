@@ -50,8 +50,7 @@ public class MenuLevelComplete : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		int f = Input.touchCount;
-		if (f != 0) {
+		if (Input.touchCount != 0) {
 			
 			touch = Input.GetTouch(Input.touchCount-1);
 			// A button shows alpha 0.5 while touched and 0.25 otherwise. Its action fires only
