@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Fases : MonoBehaviour{
 
-public UnityEngine.GameObject arrowDown; //referencia da seta de baixo das fases!
-public UnityEngine.GameObject arrowUp; //;referencia da seta de cima das fases!
+public GameObject arrowDown; //referencia da seta de baixo das fases!
+public GameObject arrowUp; //;referencia da seta de cima das fases!
 private GameCore core;
 
 public bool podeClicar;
