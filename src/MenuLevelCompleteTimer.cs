@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MenuLevelCompleteTimer : MonoBehaviour {
 	private float counter;
-	private float counter2;
+	private float score;
 	private float minutes;
 	private float seconds;
 	private float cont;
@@ -19,7 +19,7 @@ public class MenuLevelCompleteTimer : MonoBehaviour {
 		}
 		// The door's score is read once when the screen starts, so later changes are not picked
 		// up.
-		counter2 = door.score;
+		score = door.score;
 	}
 	
 	
@@ -27,8 +27,8 @@ public class MenuLevelCompleteTimer : MonoBehaviour {
 	/// Shows the run's time as mm:ss, as Timer does: a score of 125 gives "02:05".
 	/// </summary>
 	void Update () {
-		minutes = counter2 % 3600 / 60;
-		seconds = counter2 % 3600 % 60;
+		minutes = score % 3600 / 60;
+		seconds = score % 3600 % 60;
 		text.text = Mathf.Floor(minutes).ToString("00") + ":" + Mathf.Floor(seconds).ToString("00");
 	}
 }

@@ -9,7 +9,7 @@ public class PiecePuzzle : MonoBehaviour {
 	void Start () {
 		// The stage number is the scene name after its first five characters, e.g. "fase_23" gives
 		// 23. int.Parse throws if the rest is not a number.
-		int i = int.Parse(Application.loadedLevelName.Remove(0,5));
+		int stage = int.Parse(Application.loadedLevelName.Remove(0,5));
 		
 		if(GameObject.Find("GameCore") != null){
 			core = GameObject.Find("GameCore").GetComponent<GameCore>();
@@ -17,25 +17,25 @@ public class PiecePuzzle : MonoBehaviour {
 		
 		// Each puzzle has 9 pieces, one per stage, so stage 23 is puzzle 3, piece 5. Stages above
 		// 45 leave both numbers at 0.
-		if(i <= 9){
+		if(stage <= 9){
 			puzzleNumber = 1;
-			pieceNumber = i;
+			pieceNumber = stage;
 		}
-		else if(i <= 18){
+		else if(stage <= 18){
 			puzzleNumber = 2;
-			pieceNumber = i - 9;
+			pieceNumber = stage - 9;
 		}
-		else if(i <= 27){
+		else if(stage <= 27){
 			puzzleNumber = 3;
-			pieceNumber = i - 18;
+			pieceNumber = stage - 18;
 		}
-		else if(i <= 36){
+		else if(stage <= 36){
 			puzzleNumber = 4;
-			pieceNumber = i - 27;
+			pieceNumber = stage - 27;
 		}
-		else if(i <= 45){
+		else if(stage <= 45){
 			puzzleNumber = 5;
-			pieceNumber = i - 36;
+			pieceNumber = stage - 36;
 		}		
 		
 		// The piece and its sibling "Plane" stay hidden when already collected.

@@ -7,7 +7,7 @@ using UnityEngine;
 public class quadrinhos : MonoBehaviour {
 	public Texture2D[] imagesPT;
 	public Texture2D[] imagesEG;
-    private int i;
+    private int slide;
 	private float counter;
 	private bool fade;
 	private bool unfade;
@@ -51,7 +51,7 @@ public class quadrinhos : MonoBehaviour {
     void Start() {
 		core = GameObject.Find("GameCore").GetComponent<GameCore>();
 		core.audio.Stop();
-        i = 0;
+        slide = 0;
 		fade = false;
 		unfade = true;
 		counter = 0f;
@@ -93,10 +93,10 @@ public class quadrinhos : MonoBehaviour {
 			transitionTime=14;
 		}else if(isCredit){
 			tocou=false;
-			if(i < 5 || i == 8){
+			if(slide < 5 || slide == 8){
 				guiCinematic.enabled=false;
 				doubleTapText.renderer.enabled=false;
-			}else if(i == 5){
+			}else if(slide == 5){
 				// The theme starts once, when slide 5 begins.
 				if(audio.clip != soundCredit){
 					audio.clip=soundCredit;
@@ -108,7 +108,7 @@ public class quadrinhos : MonoBehaviour {
 				transitionTime=14;
 			}	
 		}else{
-			if(i < 1){
+			if(slide < 1){
 				guiCinematic.enabled=false;
 				doubleTapText.renderer.enabled=false;
 			}else{
@@ -120,12 +120,12 @@ public class quadrinhos : MonoBehaviour {
 		
 		
 		//DOUBLE TAP
-		int touchCount2 = Input.touchCount;
+		int touchCount = Input.touchCount;
 		
-		if( touchCount2 > 0 ){
-			Touch touch2 = Input.GetTouch(touchCount2 - 1);
+		if( touchCount > 0 ){
+			Touch touch = Input.GetTouch(touchCount - 1);
 			// Only the newest touch is checked, and only in its first frame. Credits ignore taps.
-			if(guiTransp.HitTest(touch2.position) && touch2.phase == TouchPhase.Began && !isCredit){
+			if(guiTransp.HitTest(touch.position) && touch.phase == TouchPhase.Began && !isCredit){
 				tocou = true;
                 core.touchSound();
 				// A second tap within 0.5 s of the first skips the sequence. Otherwise this tap's
@@ -165,10 +165,10 @@ public class quadrinhos : MonoBehaviour {
 				// A tap or transitionTime seconds moves to the next slide, but only once any fade
 				// and unfade have finished.
 				if(tocou || counter > transitionTime){
-					if(i < imagesPT.Length-1){  
+					if(slide < imagesPT.Length-1){  
 						tocou=false;
 						counter=0;
-						i++;
+						slide++;
 						fade = true;
 						letra = 0;
 						textObject.guiText.text = string.Empty;
@@ -178,7 +178,7 @@ public class quadrinhos : MonoBehaviour {
 				
 				// On the last slide, a timeout or a tap ends the sequence. terminou then blocks
 				// all further slide handling.
-				if((i == imagesPT.Length-1 && counter > transitionTime) || (i == imagesPT.Length-1 && tocou)){
+				if((slide == imagesPT.Length-1 && counter > transitionTime) || (slide == imagesPT.Length-1 && tocou)){
 					terminou = true;
 					core.LoadSemTocar();
 					if(isQuadrinhos || isCredit){
@@ -197,9 +197,9 @@ public class quadrinhos : MonoBehaviour {
 					}else{
 						Application.LoadLevel(core.fromOptions ? "main_menu" : "fase_1");
 					}
-				}else if(counter > transitionTime && i > 0 && i <=imagesPT.Length-1){
+				}else if(counter > transitionTime && slide > 0 && slide <=imagesPT.Length-1){
 					counter = 0;
-					i--;
+					slide--;
 					fade = true;
 					letra = 0;
 					textObject.guiText.text = string.Empty;
@@ -209,28 +209,28 @@ public class quadrinhos : MonoBehaviour {
 				if(!core.isPortuguese){		
 					// One character is typed every delayLetters seconds. '#' becomes a line break,
 					// and the typing click plays on every second character.
-					if(counter > 0.01 && (letra < phrasesEN[i].Length) && (counter - ultimoCounter) > delayLetters){
-						if(!phrasesEN[i][letra].Equals('#')){
-							textObject.guiText.text += phrasesEN[i][letra];
+					if(counter > 0.01 && (letra < phrasesEN[slide].Length) && (counter - ultimoCounter) > delayLetters){
+						if(!phrasesEN[slide][letra].Equals('#')){
+							textObject.guiText.text += phrasesEN[slide][letra];
 						}else{
 							textObject.guiText.text += "\n";
 						}
 						letra++;
-						if(phrasesEN[i]!=" " && core != null && core.sound && letra % 2 == 0){
+						if(phrasesEN[slide]!=" " && core != null && core.sound && letra % 2 == 0){
 							audio.PlayOneShot(type);
 						}	
 						ultimoCounter = counter;					
 					}
 				}
 				else{
-					if(counter > 0.01 && (letra < phrasesPT[i].Length) && (counter - ultimoCounter) > delayLetters){
-						if(!phrasesPT[i][letra].Equals('#')){
-							textObject.guiText.text += phrasesPT[i][letra];
+					if(counter > 0.01 && (letra < phrasesPT[slide].Length) && (counter - ultimoCounter) > delayLetters){
+						if(!phrasesPT[slide][letra].Equals('#')){
+							textObject.guiText.text += phrasesPT[slide][letra];
 						}else{
 							textObject.guiText.text += "\n";
 						}
 						letra++;
-						if(phrasesPT[i]!=" " && core != null && core.sound && letra % 2 == 0){
+						if(phrasesPT[slide]!=" " && core != null && core.sound && letra % 2 == 0){
 							audio.PlayOneShot(type);
 						}
 						ultimoCounter = counter;
@@ -247,9 +247,9 @@ public class quadrinhos : MonoBehaviour {
 				if(alpha.a < 0.01f){						
 					fade = false;							
 					if(core.isPortuguese){
-						guiTexture.texture = imagesPT[i];
+						guiTexture.texture = imagesPT[slide];
 					}else{
-						guiTexture.texture = imagesEG[i];
+						guiTexture.texture = imagesEG[slide];
 					}
 					unfade = true;
 				}
