@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The main menu's jobs, played by touches on its buttons and 3D objects.
+/// The main menu, played by touches on its buttons and 3D objects.
 /// </summary>
 public class MenuTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 9 in a stage, through the HUD: finishing, pause, restart and skip, controls editor.
+/// A stage through its HUD: finishing, pause, restart and skip, controls editor.
 /// </summary>
 public class StageHudTests
 {
